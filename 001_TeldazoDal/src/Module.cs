@@ -22,7 +22,6 @@ namespace Teldazo.Dal
 			[Required(ErrorMessageResourceName = "ERR_Required", ErrorMessageResourceType = typeof(MetadataMessages))]
 			public object title {get;set;}
 			[Display(Name = "DISP_Controller", ResourceType = typeof(MetadataMessages))]
-			[Required(ErrorMessageResourceName = "ERR_Required", ErrorMessageResourceType = typeof(MetadataMessages))]
 			public object controller {get;set;}
 			[Display(Name = "DISP_Order", ResourceType = typeof(MetadataMessages))]
 			public object order {get;set;}

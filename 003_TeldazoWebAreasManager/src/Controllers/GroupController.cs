@@ -92,10 +92,9 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         {
             if (ModelState.IsValid)
             {
-                // The log line below reloads the group by id after the removal, so it depends on
-                // Get still returning that group.
-                GroupContext.Remove(model.id);
+                // The log line reads the group's name before the removal, while Get still finds it.
                 LogEvent(LogOperation.DELETE, "Group:" + GroupContext.Get(model.id).name);
+                GroupContext.Remove(model.id);
                 return RedirectToAction("Index");
             }
             else

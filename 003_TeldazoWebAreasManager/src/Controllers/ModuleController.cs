@@ -84,8 +84,8 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         {
             if (ModelState.IsValid)
             {
-                ModuleContext.Remove(model.id);
                 LogEvent(LogOperation.Deleted, string.Format("Module:{0}", ModuleContext.Get(model.id).title));
+                ModuleContext.Remove(model.id);
                 return RedirectToAction("Index");
             }
             return View(model);

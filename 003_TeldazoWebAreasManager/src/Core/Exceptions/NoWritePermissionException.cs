@@ -7,7 +7,7 @@ namespace Teldazo.Web.Areas.Manager.Core.Exceptions
     public class NoWritePermissionException : Exception
     {
         public NoWritePermissionException()
-            : base(M.NoDeletePermissionError)
+            : base(M.NoWritePermissionError)
         {
         }
     }
