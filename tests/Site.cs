@@ -83,12 +83,13 @@ namespace Teldazo.Tests
         }
 
         /// <summary>
-        /// The hidden fields of the last page, as name=value.
+        /// The checked boxes, then the hidden fields of the last page, as name=value.
         /// </summary>
         public List<string> Hidden()
         {
-            return Regex.Matches(Page, "name=\"([^\"]+)\" type=\"hidden\" value=\"([^\"]*)\"").Cast<Match>()
-                .Select(m => m.Groups[1].Value + "=" + WebUtility.HtmlDecode(m.Groups[2].Value)).ToList();
+            return Regex.Matches(Page, "checked=\"checked\" id=\"[^\"]+\" name=\"([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value + "=true")
+                .Concat(Regex.Matches(Page, "name=\"([^\"]+)\" type=\"hidden\" value=\"([^\"]*)\"").Cast<Match>()
+                .Select(m => m.Groups[1].Value + "=" + WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
         }
 
         /// <summary>

@@ -1,0 +1,96 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Teldazo.Tests
+{
+    [Collection("Site")]
+    public class UserModuleTests
+    {
+        readonly Browser admin = Browser.LogOn("admin", "admin");
+
+        string CreateUser(string name, string password)
+        {
+            admin.Post("User/Create", "username=" + name, "password=" + password);
+            return admin.Id(name, "Edit");
+        }
+
+        [Fact]
+        public void ACreatedUserLogsOn()
+        {
+            var name = Browser.NewName();
+            CreateUser(name, "secret1");
+            Assert.True(Browser.LogOn(name, "secret1").LoggedOn);
+        }
+
+        [Fact]
+        public void EditingAUserKeepsOrChangesThePassword()
+        {
+            var name = Browser.NewName();
+            var id = CreateUser(name, "secret1");
+            admin.Post("User/Edit/" + id, "id=" + id, "username=" + name, "password=", "name=Ann");
+            Assert.True(Browser.LogOn(name, "secret1").LoggedOn);
+            admin.Post("User/Edit/" + id, "id=" + id, "username=" + name, "password=secret2");
+            Assert.False(Browser.LogOn(name, "secret1").LoggedOn);
+            Assert.True(Browser.LogOn(name, "secret2").LoggedOn);
+        }
+
+        [Fact]
+        public void DeleteAUser()
+        {
+            var name = Browser.NewName();
+            var id = CreateUser(name, "secret1");
+            admin.Post("User/Delete/" + id, "id=" + id);
+            Assert.DoesNotContain(name, admin.Page);
+            Assert.False(Browser.LogOn(name, "secret1").LoggedOn);
+        }
+
+        [Fact]
+        public void ChangeOnesOwnSettings()
+        {
+            var name = Browser.NewName();
+            CreateUser(name, "secret1");
+            var user = Browser.LogOn(name, "secret1");
+            user.Post("User/Settings", "FirstName=Zoe", "LastName=Quinn", "Password=secret3");
+            Assert.Contains("<p>Zoe Quinn |", user.Page);
+            Assert.True(Browser.LogOn(name, "secret3").LoggedOn);
+        }
+
+        [Fact]
+        public void TheMenuFollowsAModulesOrderAndShowOnMenu()
+        {
+            var title = Browser.NewName();
+            admin.Post("Module/Create", "title=" + title, "controller=Dashboard", "order=0", "show_on_menu=true");
+            var id = admin.Id(title, "Edit");
+            admin.Get("Acl/GroupAcl/1");
+            var row = Regex.Match(admin.Page, "AclItems\\[(\\d+)\\]\\.Module\\.title\" type=\"hidden\" value=\"" + title + "\"").Groups[1].Value;
+            admin.Post("Acl/GroupAcl/1", new[] { "AclItems[" + row + "].List=true" }.Concat(admin.Hidden()).ToArray());
+            admin.Get("Dashboard");
+            Assert.True(admin.Page.IndexOf(">" + title + "</a>") < admin.Page.IndexOf(">Dashboard</a>"));
+            admin.Post("Module/Edit/" + id, "id=" + id, "title=" + title, "controller=Dashboard", "order=9", "show_on_menu=false");
+            admin.Get("Dashboard");
+            Assert.DoesNotContain(">" + title + "</a>", admin.Page);
+        }
+
+        [Fact]
+        public void DeleteAModule()
+        {
+            var title = Browser.NewName();
+            admin.Post("Module/Create", "title=" + title, "controller=Dashboard", "order=9", "show_on_menu=true");
+            var id = admin.Id(title, "Edit");
+            admin.Get("Module/Delete/" + id);
+            admin.Post("Module/Delete/" + id, admin.Hidden().ToArray());
+            Assert.Equal("/Manager/Module", admin.Path);
+            Assert.DoesNotContain(title, admin.Page);
+        }
+
+        [Fact]
+        public void AUserWithNoUsernameIsRefused()
+        {
+            var users = Regex.Matches(admin.Get("User"), "/User/Edit/").Count;
+            admin.Post("User/Create", "username=", "password=secret1");
+            Assert.Contains("Username is required.", admin.Page);
+            Assert.Equal(users, Regex.Matches(admin.Get("User"), "/User/Edit/").Count);
+        }
+    }
+}
