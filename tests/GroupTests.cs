@@ -70,9 +70,7 @@ namespace Teldazo.Tests
             user.Get("User");
             Assert.Equal("/Manager/AccessError", user.Path);
 
-            admin.Get("Acl/GroupAcl/" + id);
-            var row = Regex.Match(admin.Page, "AclItems\\[(\\d+)\\]\\.Module\\.title\" type=\"hidden\" value=\"Users\"").Groups[1].Value;
-            admin.Post("Acl/GroupAcl/" + id, new[] { "AclItems[" + row + "].List=true" }.Concat(admin.Hidden()).ToArray());
+            admin.GrantList(id, "Users");
             user.Get("User");
             Assert.Equal("/Manager/User", user.Path);
             Assert.Contains("href=\"/Manager/User\"", user.Page);

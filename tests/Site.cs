@@ -100,6 +100,16 @@ namespace Teldazo.Tests
             return Regex.Match(Page, "<td>" + text + "</td>.*?/" + action + "/(\\d+)\"", RegexOptions.Singleline).Groups[1].Value;
         }
 
+        /// <summary>
+        /// Gives the group the list right on the module with that title, keeping its other rights.
+        /// </summary>
+        public void GrantList(string group, string module)
+        {
+            Get("Acl/GroupAcl/" + group);
+            var row = Regex.Match(Page, "AclItems\\[(\\d+)\\]\\.Module\\.title\" type=\"hidden\" value=\"" + module + "\"").Groups[1].Value;
+            Post("Acl/GroupAcl/" + group, new[] { "AclItems[" + row + "].List=true" }.Concat(Hidden()).ToArray());
+        }
+
         public static string NewName()
         {
             return "t" + Guid.NewGuid().ToString("N").Substring(0, 8);

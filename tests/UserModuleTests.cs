@@ -62,9 +62,7 @@ namespace Teldazo.Tests
             var title = Browser.NewName();
             admin.Post("Module/Create", "title=" + title, "controller=Dashboard", "order=0", "show_on_menu=true");
             var id = admin.Id(title, "Edit");
-            admin.Get("Acl/GroupAcl/1");
-            var row = Regex.Match(admin.Page, "AclItems\\[(\\d+)\\]\\.Module\\.title\" type=\"hidden\" value=\"" + title + "\"").Groups[1].Value;
-            admin.Post("Acl/GroupAcl/1", new[] { "AclItems[" + row + "].List=true" }.Concat(admin.Hidden()).ToArray());
+            admin.GrantList("1", title);
             admin.Get("Dashboard");
             Assert.True(admin.Page.IndexOf(">" + title + "</a>") < admin.Page.IndexOf(">Dashboard</a>"));
             admin.Post("Module/Edit/" + id, "id=" + id, "title=" + title, "controller=Dashboard", "order=9", "show_on_menu=false");

@@ -43,19 +43,36 @@ namespace Teldazo.Dal.Repository
 		}
 	}
 
-	public abstract class TeldazoEFRepository : System.IDisposable
+	public abstract class TeldazoEFRepository<T> : System.IDisposable where T : class
 	{
 		protected TeldazoDbContext db = new TeldazoDbContext();
 
-		protected void UpdateEntity<T>(T item, long id) where T : class
+		public T Get(long id)
 		{
-			db.Entry(db.Set<T>().Find(id)).CurrentValues.SetValues(item);
+			return db.Set<T>().Find(id);
+		}
+
+		/// <summary>
+		/// The item itself is stored, and so holds its new id afterwards.
+		/// </summary>
+		public void Add(ref T item)
+		{
+			db.Set<T>().Add(item);
 			db.SaveChanges();
 		}
 
-		protected void RemoveEntity<T>(long id) where T : class
+		/// <summary>
+		/// Copies a detached item's values onto the tracked entity with its id.
+		/// </summary>
+		protected void UpdateEntity(T item, long id)
 		{
-			db.Set<T>().Remove(db.Set<T>().Find(id));
+			db.Entry(Get(id)).CurrentValues.SetValues(item);
+			db.SaveChanges();
+		}
+
+		public void Remove(long id)
+		{
+			db.Set<T>().Remove(Get(id));
 			db.SaveChanges();
 		}
 

@@ -4,32 +4,16 @@ using Teldazo.Dal.Interface;
 
 namespace Teldazo.Dal.Repository
 {
-	public class TeldazoEFGroupRepository : TeldazoEFRepository, IGroupRepository
+	public class TeldazoEFGroupRepository : TeldazoEFRepository<Group>, IGroupRepository
 	{
 		public IEnumerable<Group> Groups
 		{
 			get { return db.Groups.ToList(); }
 		}
 
-		public Group Get(long id)
-		{
-			return db.Groups.Find(id);
-		}
-
-		public void Add(ref Group group)
-		{
-			db.Groups.Add(group);
-			db.SaveChanges();
-		}
-
 		public void Update(Group group)
 		{
 			UpdateEntity(group, group.id);
-		}
-
-		public void Remove(long id)
-		{
-			RemoveEntity<Group>(id);
 		}
 
 		public List<User> UsersInGroup(Group group)

@@ -4,7 +4,7 @@ using Teldazo.Dal.Interface;
 
 namespace Teldazo.Dal.Repository
 {
-	public class TeldazoEFLogRepository : TeldazoEFRepository, ILogRepository
+	public class TeldazoEFLogRepository : TeldazoEFRepository<TeldazoLog>, ILogRepository
 	{
 		public void Log(User user, LogOperation operation, string controller, string action, string description)
 		{

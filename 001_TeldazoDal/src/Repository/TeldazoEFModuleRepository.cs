@@ -6,16 +6,11 @@ using Teldazo.Dal.Interface;
 
 namespace Teldazo.Dal.Repository
 {
-	public class TeldazoEFModuleRepository : TeldazoEFRepository, IModuleRepository
+	public class TeldazoEFModuleRepository : TeldazoEFRepository<Module>, IModuleRepository
 	{
 		public IEnumerable<Module> Modules
 		{
 			get { return db.Modules.ToList(); }
-		}
-
-		public Module Get(long id)
-		{
-			return db.Modules.Find(id);
 		}
 
 		public Module Get(string controller)
@@ -23,20 +18,9 @@ namespace Teldazo.Dal.Repository
 			return db.Modules.FirstOrDefault(m => m.controller == controller);
 		}
 
-		public void Add(ref Module module)
-		{
-			db.Modules.Add(module);
-			db.SaveChanges();
-		}
-
 		public void Update(Module module)
 		{
 			UpdateEntity(module, module.id);
-		}
-
-		public void Remove(long id)
-		{
-			RemoveEntity<Module>(id);
 		}
 
 		// True when any group of the user holds the right on the module.

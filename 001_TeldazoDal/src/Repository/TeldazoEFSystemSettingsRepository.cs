@@ -3,7 +3,7 @@ using Teldazo.Dal.Interface;
 
 namespace Teldazo.Dal.Repository
 {
-	public class TeldazoEFSystemSettingsRepository : TeldazoEFRepository, ISystemSettingsRepository
+	public class TeldazoEFSystemSettingsRepository : TeldazoEFRepository<SystemSettings>, ISystemSettingsRepository
 	{
 		public string ApplicationName
 		{

@@ -7,16 +7,11 @@ using Teldazo.Dal.Interface;
 
 namespace Teldazo.Dal.Repository
 {
-	public class TeldazoEFUserRepository : TeldazoEFRepository, IUserRepository
+	public class TeldazoEFUserRepository : TeldazoEFRepository<User>, IUserRepository
 	{
 		public IEnumerable<User> Users
 		{
 			get { return db.Users.ToList(); }
-		}
-
-		public User Get(long id)
-		{
-			return db.Users.Find(id);
 		}
 
 		public User Get(string username)
@@ -24,20 +19,9 @@ namespace Teldazo.Dal.Repository
 			return db.Users.FirstOrDefault(u => u.username == username);
 		}
 
-		public void Add(ref User user)
-		{
-			db.Users.Add(user);
-			db.SaveChanges();
-		}
-
 		public void Update(User user)
 		{
 			UpdateEntity(user, user.id);
-		}
-
-		public void Remove(long id)
-		{
-			RemoveEntity<User>(id);
 		}
 
 		public bool Validate(string username, string password)
