@@ -18,7 +18,7 @@ tmp=$(mktemp -d)
 sed -e "s#@TMP@#$tmp#g; s#@PORT@#$port#g; s#@WEB@#$web#g; s#@FASTCGI_PORT@#$fastcgi_port#g" nginx.conf > $tmp/nginx.conf
 trap 'exit' INT TERM
 trap 'kill $(jobs -p) 2>/dev/null; rm -rf $tmp' EXIT
-export TELDAZO_DATA=$data MONO_IOMAP=all
+export TELDAZO_DATA=$data
 fastcgi-mono-server4 /applications=/:$web/ /socket=tcp:127.0.0.1:$fastcgi_port &
 nginx -p $tmp -c $tmp/nginx.conf -g 'daemon off;' &
 echo "Teldazo Manager: http://127.0.0.1:$port/Manager/Logon"
