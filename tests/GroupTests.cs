@@ -15,12 +15,6 @@ namespace Teldazo.Tests
             return admin.Id(name, "Edit");
         }
 
-        string CreateUser(string name)
-        {
-            admin.Post("User/Create", "username=" + name, "password=secret1");
-            return name;
-        }
-
         /// <summary>
         /// Posts the group's Users page with only the named user checked.
         /// </summary>
@@ -52,8 +46,10 @@ namespace Teldazo.Tests
         public void SetTheMembersOfAGroup()
         {
             var id = CreateGroup(Browser.NewName());
-            var member = CreateUser(Browser.NewName());
-            var other = CreateUser(Browser.NewName());
+            var member = Browser.NewName();
+            var other = Browser.NewName();
+            admin.CreateUser(member);
+            admin.CreateUser(other);
             SetMember(id, member);
             admin.Get("Group/Users/" + id);
             Assert.Matches("checked=\"checked\"[^\\n]*> " + member + "</p>", admin.Page);
@@ -64,7 +60,8 @@ namespace Teldazo.Tests
         public void RightsOfAGroupTakeEffectForItsMembers()
         {
             var id = CreateGroup(Browser.NewName());
-            var member = CreateUser(Browser.NewName());
+            var member = Browser.NewName();
+            admin.CreateUser(member);
             SetMember(id, member);
             var user = Browser.LogOn(member, "secret1");
             user.Get("User");

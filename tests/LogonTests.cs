@@ -51,7 +51,7 @@ namespace Teldazo.Tests
         public void AUserWithoutTheListRightIsSentToAccessError()
         {
             var name = Browser.NewName();
-            Browser.LogOn("admin", "admin").Post("User/Create", "username=" + name, "password=secret1");
+            Browser.LogOn("admin", "admin").CreateUser(name);
             var user = Browser.LogOn(name, "secret1");
             Assert.Equal("/Manager/AccessError", user.Path);
             Assert.Contains("You have no right to list this module.", user.Page);

@@ -110,6 +110,15 @@ namespace Teldazo.Tests
             Post("Acl/GroupAcl/" + group, new[] { "AclItems[" + row + "].List=true" }.Concat(Hidden()).ToArray());
         }
 
+        /// <summary>
+        /// Creates a user with the password "secret1" and gives back its id.
+        /// </summary>
+        public string CreateUser(string name)
+        {
+            Post("User/Create", "username=" + name, "password=secret1");
+            return Id(name, "Edit");
+        }
+
         public static string NewName()
         {
             return "t" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -9,17 +9,11 @@ namespace Teldazo.Tests
     {
         readonly Browser admin = Browser.LogOn("admin", "admin");
 
-        string CreateUser(string name, string password)
-        {
-            admin.Post("User/Create", "username=" + name, "password=" + password);
-            return admin.Id(name, "Edit");
-        }
-
         [Fact]
         public void ACreatedUserLogsOn()
         {
             var name = Browser.NewName();
-            CreateUser(name, "secret1");
+            admin.CreateUser(name);
             Assert.True(Browser.LogOn(name, "secret1").LoggedOn);
         }
 
@@ -27,7 +21,7 @@ namespace Teldazo.Tests
         public void EditingAUserKeepsOrChangesThePassword()
         {
             var name = Browser.NewName();
-            var id = CreateUser(name, "secret1");
+            var id = admin.CreateUser(name);
             admin.Post("User/Edit/" + id, "id=" + id, "username=" + name, "password=", "name=Ann");
             Assert.True(Browser.LogOn(name, "secret1").LoggedOn);
             admin.Post("User/Edit/" + id, "id=" + id, "username=" + name, "password=secret2");
@@ -39,7 +33,7 @@ namespace Teldazo.Tests
         public void DeleteAUser()
         {
             var name = Browser.NewName();
-            var id = CreateUser(name, "secret1");
+            var id = admin.CreateUser(name);
             admin.Post("User/Delete/" + id, "id=" + id);
             Assert.DoesNotContain(name, admin.Page);
             Assert.False(Browser.LogOn(name, "secret1").LoggedOn);
@@ -49,7 +43,7 @@ namespace Teldazo.Tests
         public void ChangeOnesOwnSettings()
         {
             var name = Browser.NewName();
-            CreateUser(name, "secret1");
+            admin.CreateUser(name);
             var user = Browser.LogOn(name, "secret1");
             user.Post("User/Settings", "FirstName=Zoe", "LastName=Quinn", "Password=secret3");
             Assert.Contains("<p>Zoe Quinn |", user.Page);

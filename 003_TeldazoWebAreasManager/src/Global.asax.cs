@@ -9,8 +9,9 @@ namespace Teldazo.Web
         protected void Application_Start()
         {
             // TELDAZO_DATA, where set, holds the database in place of App_Data.
-            if (Environment.GetEnvironmentVariable("TELDAZO_DATA") != null)
-                AppDomain.CurrentDomain.SetData("DataDirectory", Environment.GetEnvironmentVariable("TELDAZO_DATA"));
+            string data = Environment.GetEnvironmentVariable("TELDAZO_DATA");
+            if (data != null)
+                AppDomain.CurrentDomain.SetData("DataDirectory", data);
             AreaRegistration.RegisterAllAreas();
             ViewEngines.Engines.Clear();
             ViewEngines.Engines.Add(new TeldazoViewEngine());
