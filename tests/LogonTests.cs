@@ -1,5 +1,7 @@
+using System;
 using System.Linq;
 using System.Net;
+using System.Text;
 using Xunit;
 
 namespace Teldazo.Tests
@@ -31,6 +33,9 @@ namespace Teldazo.Tests
             var admin = new Browser();
             admin.Post("Logon", "Username=admin", "Password=admin", "RememberMe=true");
             var cookie = admin.Cookies.GetCookies(new System.Uri(Site.Root)).Cast<Cookie>().Single(c => c.Name == "TELDAZO_Cookies");
+            // It holds no stored password hash, here the one Schema.sql gives admin.
+            var data = Convert.FromBase64String(Uri.UnescapeDataString(cookie.Value).Split(new[] { '=' }, 2)[1]);
+            Assert.DoesNotContain("tTzGX7MPrF8tX7rvFyIH3vgD9f6i14vHjgIu1UzOZIs=", Encoding.UTF8.GetString(data));
             var other = new Browser();
             other.Cookies.Add(cookie);
             other.Get("Logon");

@@ -52,8 +52,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
 
             model.AclItems = items;
 
-            // An UPDATE entry is written here, when the page is only opened.
-            LogEvent(LogOperation.UPDATE, "Group:" + g.name + " ");
+            LogEvent(LogOperation.READ, "Group:" + g.name + " ");
             return View(model);
         }
 

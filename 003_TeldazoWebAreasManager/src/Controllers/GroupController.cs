@@ -56,8 +56,10 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         [ModuleWritePermission(false)]
         public ActionResult Edit(long id)
         {
-            // An unknown id gives null here, and reading g.name then throws.
+            // An unknown id goes back to the list.
             Group g = GroupContext.Get(id);
+            if (g == null)
+                return RedirectToAction("Index");
             LogEvent(LogOperation.READ, "Group:" + g.name);
             return View(g);
         }
@@ -82,6 +84,8 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         public ActionResult Delete(long id)
         {
             Group g = GroupContext.Get(id);
+            if (g == null)
+                return RedirectToAction("Index");
             LogEvent(LogOperation.READ, "Group:" + g.name);
             return View(g);
         }

@@ -1,5 +1,8 @@
 using System;
+using System.Security.Cryptography;
+using System.Text;
 using System.Web;
+using System.Web.Configuration;
 using System.Web.Mvc;
 using Teldazo.Dal;
 using Teldazo.Dal.Interface;
@@ -18,7 +21,15 @@ namespace Teldazo.Web.Areas.Manager.Controllers
 
         private string CreateCookie(User usr)
         {
-            return Crypto.Base64Encode(string.Concat(usr.id, ":", usr.password));
+            return Crypto.Base64Encode(string.Concat(usr.id, ":", CookieToken(usr)));
+        }
+
+        // An HMAC of the stored hash under the site's TeldazoCookieKey, so the hash alone can't make
+        // a cookie; a new password still ends it.
+        private static string CookieToken(User usr)
+        {
+            using (var hmac = new HMACSHA256(Encoding.UTF8.GetBytes(WebConfigurationManager.AppSettings["TeldazoCookieKey"])))
+                return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(string.Concat(usr.id, ":", usr.password))));
         }
 
         private User GetUserFromLoginCookie(string cookieData)
@@ -28,7 +39,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
             var userId = int.Parse(temp[0]);
             var encryptedPassword = temp[1];
             var user = UserContext.Get(userId);
-            if (user != null && user.password == encryptedPassword)
+            if (user != null && CookieToken(user) == encryptedPassword)
                 return user;
             return null;
         }

@@ -115,11 +115,13 @@ namespace Teldazo.Web.Areas.Manager.Core
         {            
             try
             {
-                // A fresh cookie is sent each time, so it replaces the whole "TELDAZO_Cookies"
-                // cookie on the client, including any other subkeys it held.
+                // The subkeys the client sent are carried over, so only this one changes.
                 HttpCookie cookie = new HttpCookie("TELDAZO_Cookies");
+                HttpCookie sent = ControllerContext.HttpContext.Request.Cookies["TELDAZO_Cookies"];
+                if (sent != null)
+                    cookie.Values.Add(sent.Values);
                 cookie.Expires = DateTime.Now.AddSeconds(secondsToExpire);
-                cookie.Values.Add(cookieName, cookieData);
+                cookie.Values.Set(cookieName, cookieData);
                 ControllerContext.HttpContext.Response.Cookies.Add(cookie);           
             }
             catch (Exception e)
@@ -131,8 +133,10 @@ namespace Teldazo.Web.Areas.Manager.Core
         protected void ClearCookie(string cookieName)
         {
             // A negative expiry puts the date in the past, which makes the browser drop the
-            // cookie.
-            AddCookie(cookieName, "", -604800);
+            // cookie; while other subkeys are left, only this one is emptied.
+            HttpCookie sent = ControllerContext.HttpContext.Request.Cookies["TELDAZO_Cookies"];
+            bool othersLeft = sent != null && sent.Values.AllKeys.Any(k => k != cookieName);
+            AddCookie(cookieName, "", othersLeft ? 604800 : -604800);
         }
     }
 }
