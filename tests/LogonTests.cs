@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Text;
+using Teldazo.Util;
 using Xunit;
 
 namespace Teldazo.Tests
@@ -34,8 +34,8 @@ namespace Teldazo.Tests
             admin.Post("Logon", "Username=admin", "Password=admin", "RememberMe=true");
             var cookie = admin.Cookies.GetCookies(new System.Uri(Site.Root)).Cast<Cookie>().Single(c => c.Name == "TELDAZO_Cookies");
             // It holds no stored password hash, here the one Schema.sql gives admin.
-            var data = Convert.FromBase64String(Uri.UnescapeDataString(cookie.Value).Split(new[] { '=' }, 2)[1]);
-            Assert.DoesNotContain("tTzGX7MPrF8tX7rvFyIH3vgD9f6i14vHjgIu1UzOZIs=", Encoding.UTF8.GetString(data));
+            var data = Crypto.Base64Decode(Uri.UnescapeDataString(cookie.Value).Split(new[] { '=' }, 2)[1]);
+            Assert.DoesNotContain("tTzGX7MPrF8tX7rvFyIH3vgD9f6i14vHjgIu1UzOZIs=", data);
             var other = new Browser();
             other.Cookies.Add(cookie);
             other.Get("Logon");
