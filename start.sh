@@ -5,15 +5,15 @@
 # Ctrl-C or TERM stops all it started.
 set -e
 cd "$(dirname "$0")"
-web=$PWD/003_TeldazoWebAreasManager
+web=$PWD/Teldazo.Web
 port=${TELDAZO_PORT:-8080}
 fastcgi_port=${TELDAZO_FASTCGI_PORT:-9000}
 data=${TELDAZO_DATA:-$web/App_Data}
-if [ ! -f $web/bin/Teldazo.Web.dll ] || [ -n "$(find 001_TeldazoDal 002_TeldazoDal $web/src stubs -name '*.cs' -newer $web/bin/Teldazo.Web.dll)" ]; then
+if [ ! -f $web/bin/Teldazo.Web.dll ] || [ -n "$(find Teldazo.Dal $web stubs -name '*.cs' -not -path '*/obj/*' -newer $web/bin/Teldazo.Web.dll)" ]; then
     dotnet build -v q $web/Teldazo.Web.csproj
 fi
 mkdir -p $data
-[ -f $data/teldazo.db ] || sqlite3 $data/teldazo.db < 001_TeldazoDal/src/Schema.sql
+[ -f $data/teldazo.db ] || sqlite3 $data/teldazo.db < Teldazo.Dal/Schema.sql
 tmp=$(mktemp -d)
 sed -e "s#@TMP@#$tmp#g; s#@PORT@#$port#g; s#@WEB@#$web#g; s#@FASTCGI_PORT@#$fastcgi_port#g" nginx.conf > $tmp/nginx.conf
 trap 'exit' INT TERM
