@@ -7,11 +7,7 @@ namespace Teldazo.Dal.Interface
 		Edited,
 		Deleted,
 		LoggedIn,
-		LoggedOut,
-		READ = Listed,
-		CREATE = Created,
-		UPDATE = Edited,
-		DELETE = Deleted
+		LoggedOut
 	}
 
 	public static class LogOperationNames

@@ -18,7 +18,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         [ModuleReadPermission(false)]
         public ActionResult Index()
         {
-            LogEvent(LogOperation.READ);
+            LogEvent(LogOperation.Listed);
             return View();
         }
 
@@ -52,7 +52,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
 
             model.AclItems = items;
 
-            LogEvent(LogOperation.READ, "Group:" + g.name + " ");
+            LogEvent(LogOperation.Listed, "Group:" + g.name + " ");
             return View(model);
         }
 
@@ -79,7 +79,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
                             " Delete:" + item.Delete ;
                         // Each change is logged before it is saved, so a failing save still leaves
                         // a log entry.
-                        LogEvent(LogOperation.UPDATE, desc);
+                        LogEvent(LogOperation.Edited, desc);
                         // The four flags are saved together for each row, so any right left
                         // unchecked in the form is written as false.
                         ModuleContext.SetModuleGroupPermissions(g, item.Module, item.List, item.Read, item.Write, item.Delete);

@@ -24,14 +24,14 @@ namespace Teldazo.Web.Areas.Manager.Controllers
                 CanDelete = ModuleContext.UserCanDelete(AuthorizedUser, ModuleContext.Get("Group")),
                 CanWrite = ModuleContext.UserCanWrite(AuthorizedUser, ModuleContext.Get("Group"))
             };
-            LogEvent(LogOperation.READ);
+            LogEvent(LogOperation.Listed);
             return View(model);
         }
 
         [ModuleWritePermission(false)]
         public ActionResult Create()
         {
-            LogEvent(LogOperation.READ);
+            LogEvent(LogOperation.Listed);
             return View();
         }
 
@@ -44,7 +44,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
                 // Passed by ref so the repository can hand back the stored entity; the log below
                 // then uses its name.
                 GroupContext.Add(ref model);
-                LogEvent(LogOperation.CREATE, "Group:" + model.name);
+                LogEvent(LogOperation.Created, "Group:" + model.name);
                 return RedirectToAction("Index");
             }
             else
@@ -60,7 +60,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
             Group g = GroupContext.Get(id);
             if (g == null)
                 return RedirectToAction("Index");
-            LogEvent(LogOperation.READ, "Group:" + g.name);
+            LogEvent(LogOperation.Listed, "Group:" + g.name);
             return View(g);
         }
 
@@ -71,7 +71,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
             if (ModelState.IsValid)
             {
                 GroupContext.Update(model);
-                LogEvent(LogOperation.UPDATE, "Group:" + model.name);
+                LogEvent(LogOperation.Edited, "Group:" + model.name);
                 return RedirectToAction("Index");
             }
             else
@@ -86,7 +86,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
             Group g = GroupContext.Get(id);
             if (g == null)
                 return RedirectToAction("Index");
-            LogEvent(LogOperation.READ, "Group:" + g.name);
+            LogEvent(LogOperation.Listed, "Group:" + g.name);
             return View(g);
         }
 
@@ -97,7 +97,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
             if (ModelState.IsValid)
             {
                 // The log line reads the group's name before the removal, while Get still finds it.
-                LogEvent(LogOperation.DELETE, "Group:" + GroupContext.Get(model.id).name);
+                LogEvent(LogOperation.Deleted, "Group:" + GroupContext.Get(model.id).name);
                 GroupContext.Remove(model.id);
                 return RedirectToAction("Index");
             }
@@ -129,7 +129,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
                 Added = groupUsers.Any(gu => gu.id == usr.id)
             }).ToList();            
             
-            LogEvent(LogOperation.READ, "Group:" + model.Group.name);
+            LogEvent(LogOperation.Listed, "Group:" + model.Group.name);
             return View(model);
         }
 
@@ -147,12 +147,12 @@ namespace Teldazo.Web.Areas.Manager.Controllers
                 Group g = GroupContext.Get(model.Group.id);
                 if (u.Added)
                 {
-                    LogEvent(LogOperation.UPDATE, "User:" + usr.username + " added to Group:" + g.name + " ");
+                    LogEvent(LogOperation.Edited, "User:" + usr.username + " added to Group:" + g.name + " ");
                     GroupContext.AddUserToGroup(model.Group, u.User);
                 }
                 else
                 {
-                    LogEvent(LogOperation.UPDATE, "User:" + usr.username + " removed from Group:" + g.name + " ");
+                    LogEvent(LogOperation.Edited, "User:" + usr.username + " removed from Group:" + g.name + " ");
                     GroupContext.RemoveUserFromGroup(model.Group, u.User);
                 }
             }

@@ -1,9 +1,0 @@
-namespace Teldazo.Web.Resources
-{
-    /// <summary>
-    /// Error texts of the area; no caller needs one yet.
-    /// </summary>
-    public class ErrorMessages
-    {
-    }
-}
