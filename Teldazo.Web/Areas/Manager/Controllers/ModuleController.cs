@@ -3,8 +3,6 @@ using Teldazo.Dal.Interface;
 using Teldazo.Dal.Repository;
 using Teldazo.Web.Areas.Manager.Core;
 using Teldazo.Web.Areas.Manager.ViewModels.Module;
-using ME = Teldazo.Web.Resources.ErrorMessages;
-using MM = Teldazo.Web.Resources.Messages;
 using Teldazo.Web.Areas.Manager.Core.Attributes;
 
 namespace Teldazo.Web.Areas.Manager.Controllers

@@ -7,8 +7,6 @@ using Teldazo.Util;
 using Teldazo.Web.Areas.Manager.Core;
 using Teldazo.Web.Areas.Manager.Core.Attributes;
 using Teldazo.Web.Areas.Manager.ViewModels.User;
-using ME = Teldazo.Web.Resources.ErrorMessages;
-using MM = Teldazo.Web.Resources.Messages;
 
 namespace Teldazo.Web.Areas.Manager.Controllers
 {

@@ -5,7 +5,6 @@ using System.Web.Routing;
 using Teldazo.Dal.Repository;
 using Teldazo.Web.Areas.Manager.Core.Exceptions;
 using Teldazo.Web.Areas.Manager.ViewModels;
-using M = Teldazo.Web.Resources.Messages;
 
 namespace Teldazo.Web.Areas.Manager.Core.Attributes
 {

@@ -1,6 +1,5 @@
 using System;
 using Teldazo.Web.Resources;
-using M = Teldazo.Web.Resources.Messages;
 
 namespace Teldazo.Web.Areas.Manager.Core.Exceptions
 {
