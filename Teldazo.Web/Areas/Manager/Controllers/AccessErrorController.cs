@@ -12,8 +12,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         {
             // The model comes from TempData, so it is there only on the request right after the
             // redirect that stored it; a later reload gets null.
-            var model = TempData[AccessErrorViewModel.TempdataParameterName];
-            return View(model);
+            return View(TempData[AccessErrorViewModel.TempdataParameterName]);
         }        
     }
 }

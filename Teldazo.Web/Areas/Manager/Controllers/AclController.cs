@@ -40,7 +40,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
 
             // Builds one row per module, so every module is shown whether or not the group has any
             // rights on it yet.
-            List<AclItem> items = ModuleContext.Modules.Select(m => new AclItem()
+            model.AclItems = ModuleContext.Modules.Select(m => new AclItem()
             {
                 Group = g,
                 Module = m,
@@ -48,9 +48,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
                 Read = ModuleContext.GroupCanRead(g, m),
                 Write = ModuleContext.GroupCanWrite(g, m),
                 Delete = ModuleContext.GroupCanDelete(g, m)
-            }).ToList();  
-
-            model.AclItems = items;
+            }).ToList();
 
             LogEvent(LogOperation.Listed, "Group:" + g.name + " ");
             return View(model);

@@ -19,8 +19,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         [ModuleListPermission(false)]
         public ActionResult Index()
         {
-            DashboardViewModel model = new DashboardViewModel();
-            return View(model);
+            return View(new DashboardViewModel());
         }
     }
 }

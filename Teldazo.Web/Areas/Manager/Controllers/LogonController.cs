@@ -35,11 +35,11 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         private User GetUserFromLoginCookie(string cookieData)
         {
             cookieData = Crypto.Base64Decode(cookieData);
-            var temp = cookieData.Split(new[] { ":" }, StringSplitOptions.RemoveEmptyEntries);
-            var userId = int.Parse(temp[0]);
-            var encryptedPassword = temp[1];
+            var parts = cookieData.Split(new[] { ":" }, StringSplitOptions.RemoveEmptyEntries);
+            var userId = int.Parse(parts[0]);
+            var token = parts[1];
             var user = UserContext.Get(userId);
-            if (user != null && CookieToken(user) == encryptedPassword)
+            if (user != null && CookieToken(user) == token)
                 return user;
             return null;
         }
@@ -58,8 +58,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         {
             try
             {
-                var cookieDataValue = FindCookie(LogonCookieName).ToString();
-                var user = GetUserFromLoginCookie(cookieDataValue);
+                var user = GetUserFromLoginCookie(FindCookie(LogonCookieName).ToString());
                 if (user != null)
                 {
                     return AuthorizeUserAndSetCookie(user.username);

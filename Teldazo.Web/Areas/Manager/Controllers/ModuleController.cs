@@ -13,15 +13,13 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         [ModuleListPermission]
         public ActionResult Index()
         {
-            var canWrite = ModuleContext.UserCanWrite(SessionManager.AuthorizedUser(),
-                ModuleContext.Get("Module"));
-            var canDelete = ModuleContext.UserCanDelete(SessionManager.AuthorizedUser(),
-                ModuleContext.Get("Module"));
             var model = new ModuleListViewModel
             {
                 Modules = ModuleContext.Modules,
-                CanDelete = canDelete,
-                CanWrite = canWrite
+                CanDelete = ModuleContext.UserCanDelete(SessionManager.AuthorizedUser(),
+                    ModuleContext.Get("Module")),
+                CanWrite = ModuleContext.UserCanWrite(SessionManager.AuthorizedUser(),
+                    ModuleContext.Get("Module"))
             };
             LogEvent(LogOperation.Listed);
             return View(model);

@@ -28,8 +28,7 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         public ActionResult Index()
         {
             ViewBag.Themes = GetThemes();
-            SystemSettings model = SystemSettingsContext.Settings;
-            return View(model);
+            return View(SystemSettingsContext.Settings);
         }
         [ModuleListPermission]
         [ModuleReadPermission]

@@ -41,12 +41,10 @@ namespace Teldazo.Web.Areas.Manager.Controllers
         [ModuleListPermission]
         public ActionResult Index()
         {
-            var canWrite = ModuleContext.UserCanWrite(AuthorizedUser, ModuleContext.Get("User"));
-            var canDelete = ModuleContext.UserCanDelete(AuthorizedUser, ModuleContext.Get("User"));
             var model = new UserListViewModel
             {
-                CanWrite = canWrite,
-                CanDelete = canDelete
+                CanWrite = ModuleContext.UserCanWrite(AuthorizedUser, ModuleContext.Get("User")),
+                CanDelete = ModuleContext.UserCanDelete(AuthorizedUser, ModuleContext.Get("User"))
             };
             foreach (var user in UserContext.Users)
             {

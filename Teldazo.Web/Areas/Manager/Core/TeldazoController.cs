@@ -71,8 +71,7 @@ namespace Teldazo.Web.Areas.Manager.Core
             string controllerName = this.ControllerContext.Controller.GetType().Name.Replace("Controller", "");
             // The logger is named after the controller, so NLog rules can route errors per
             // controller.
-            NLog.Logger logger = NLog.LogManager.GetLogger(controllerName);     
-            logger.Error(errorMessage);
+            NLog.LogManager.GetLogger(controllerName).Error(errorMessage);
         }
 
         protected void LogEvent(LogOperation operation, string description = "")

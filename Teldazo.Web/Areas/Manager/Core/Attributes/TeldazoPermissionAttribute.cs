@@ -23,17 +23,17 @@ namespace Teldazo.Web.Areas.Manager.Core.Attributes
             string controller = filterContext.Controller.GetType().Name.Replace("Controller", "");
             using (var repository = new TeldazoEFModuleRepository())
             {
-                var retVal = false;
+                var permitted = false;
                 if (PermissionException is NoListPermissionException)
-                    retVal = repository.UserCanList(SessionManager.AuthorizedUser(), repository.Get(controller));
+                    permitted = repository.UserCanList(SessionManager.AuthorizedUser(), repository.Get(controller));
                 else if (PermissionException is NoReadPermissionException)
-                    retVal = repository.UserCanRead(SessionManager.AuthorizedUser(), repository.Get(controller));
+                    permitted = repository.UserCanRead(SessionManager.AuthorizedUser(), repository.Get(controller));
                 else if (PermissionException is NoWritePermissionException)
-                    retVal = repository.UserCanWrite(SessionManager.AuthorizedUser(), repository.Get(controller));
+                    permitted = repository.UserCanWrite(SessionManager.AuthorizedUser(), repository.Get(controller));
                 else if (PermissionException is NoDeletePermissionException) 
-                    retVal = repository.UserCanDelete(SessionManager.AuthorizedUser(), repository.Get(controller));
+                    permitted = repository.UserCanDelete(SessionManager.AuthorizedUser(), repository.Get(controller));
 
-                if (!retVal && !ByPass)
+                if (!permitted && !ByPass)
                 {
                     var model = new AccessErrorViewModel
                     {
